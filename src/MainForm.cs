@@ -122,14 +122,13 @@ namespace SpectrumSpy
                 try
                 {
                     this.Start();
+                    this.playStopButton.Image = SpectrumSpyForm.sdr_stop;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     this.Stop();
                 }
-
-                this.playStopButton.Image = SpectrumSpyForm.sdr_stop;
             }
             else
             {
