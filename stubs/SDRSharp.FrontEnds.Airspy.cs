@@ -26,7 +26,11 @@ namespace SDRSharp.FrontEnds.Airspy
         private Thread _thread;
         private volatile bool _running;
 
-        public AirspyDevice(bool useDynamicRange)
+        /// <summary>
+        /// Opens the stand-in; the flag that MainForm passes changes nothing here. A malformed AIRSPY_STUB_CARRIERS
+        /// throws the parse's FormatException, as a missing device would throw.
+        /// </summary>
+        public AirspyDevice(bool enable)
         {
             var carriers = Environment.GetEnvironmentVariable("AIRSPY_STUB_CARRIERS");
             this._carriers = string.IsNullOrEmpty(carriers)
