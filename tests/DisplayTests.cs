@@ -45,19 +45,12 @@ namespace SpectrumSpy.Tests
         {
             var form = FormDriver.Open();
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            FormDriver.WhenDialogOpens(form, dialog =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(item => item != form && item.Visible);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    var all = dialog.Controls.Cast<Control>().SelectMany(Flatten).ToList();
-                    all.OfType<ComboBox>().First(item => item.Text.EndsWith(".png")).Text = path;
-                    all.OfType<Button>().First(item => item.Text == "Save").PerformClick();
-                }
-            };
-            timer.Start();
+                var all = dialog.Controls.Cast<Control>().SelectMany(Flatten).ToList();
+                all.OfType<ComboBox>().First(item => item.Text.EndsWith(".png")).Text = path;
+                all.OfType<Button>().First(item => item.Text == "Save").PerformClick();
+            });
 
             form.Find<Button>("sceenshotButton").PerformClick();
 

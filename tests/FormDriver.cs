@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Xunit;
 
 // WinForms tests share one display and one message loop
@@ -39,6 +40,24 @@ namespace SpectrumSpy.Tests
         public static void Raise(this Control control, string method, object args)
         {
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null).Invoke(control, new[] { args });
+        }
+
+        /// <summary>
+        /// Answers the next window that opens beside the form (a modal dialog or message box) from a timer.
+        /// </summary>
+        public static void WhenDialogOpens(Form form, System.Action<Form> answer)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(item => item != form && item.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    answer(dialog);
+                }
+            };
+            timer.Start();
         }
 
         public static void Pump(int milliseconds)

@@ -72,18 +72,11 @@ namespace SpectrumSpy.Tests
         {
             Environment.SetEnvironmentVariable("AIRSPY_STUB_CARRIERS", "96.5;101.2");
             string title = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            FormDriver.WhenDialogOpens(this._form, box =>
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(item => item != this._form && item.Visible);
-                if (box != null)
-                {
-                    timer.Stop();
-                    title = box.Text;
-                    box.Close();
-                }
-            };
-            timer.Start();
+                title = box.Text;
+                box.Close();
+            });
 
             this._playStopButton.PerformClick();
 
