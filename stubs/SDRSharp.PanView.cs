@@ -114,11 +114,11 @@ namespace SDRSharp.PanView
         public bool UseSnap { get; set; }
 
         /// <summary>
-        /// Where a level stands between the bottom (0) and the top (1) of the display range.
+        /// Where a level stands between the bottom (0) and the top (1) of the display range, clamped to it.
         /// </summary>
         protected float LevelToFraction(float level)
         {
-            return (level - (this.DisplayOffset - this.DisplayRange)) / this.DisplayRange;
+            return Math.Max(0, Math.Min(1, (level - (this.DisplayOffset - this.DisplayRange)) / this.DisplayRange));
         }
 
         protected unsafe float[] ToColumns(float* power, int length)
@@ -319,8 +319,7 @@ namespace SDRSharp.PanView
 
         private float LevelToY(float level)
         {
-            var height = this.ClientSize.Height - 1;
-            return Math.Max(0, Math.Min(height, height * (1 - this.LevelToFraction(level))));
+            return (this.ClientSize.Height - 1) * (1 - this.LevelToFraction(level));
         }
     }
 
@@ -351,8 +350,7 @@ namespace SDRSharp.PanView
             var line = new Bitmap(width, 1);
             for (var x = 0; x < width; x++)
             {
-                var fraction = Math.Max(0, Math.Min(1, this.LevelToFraction(columns[x])));
-                line.SetPixel(x, 0, Palette[(int)(fraction * (Palette.Length - 1))]);
+                line.SetPixel(x, 0, Palette[(int)(this.LevelToFraction(columns[x]) * (Palette.Length - 1))]);
             }
 
             var bitmap = new Bitmap(width, height);
