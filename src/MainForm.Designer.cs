@@ -20,7 +20,7 @@ namespace SpectrumSpy
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.NumericUpDown minYNumericUpDown;
         private System.Windows.Forms.NumericUpDown maxYNumericUpDown;
-        private System.Windows.Forms.Button sceenshotButton;
+        private System.Windows.Forms.Button screenshotButton;
 
         private void InitializeComponent()
         {
@@ -40,7 +40,7 @@ namespace SpectrumSpy
             this.maxYNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.minYNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.label3 = new System.Windows.Forms.Label();
-            this.sceenshotButton = new System.Windows.Forms.Button();
+            this.screenshotButton = new System.Windows.Forms.Button();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.spectrumAnalyzer = new SDRSharp.PanView.SpectrumAnalyzer();
             this.waterfall = new SDRSharp.PanView.Waterfall();
@@ -88,7 +88,7 @@ namespace SpectrumSpy
             this.settingsTableLayoutPanel.Controls.Add(this.maxYNumericUpDown, 9, 0);
             this.settingsTableLayoutPanel.Controls.Add(this.minYNumericUpDown, 7, 0);
             this.settingsTableLayoutPanel.Controls.Add(this.label3, 5, 0);
-            this.settingsTableLayoutPanel.Controls.Add(this.sceenshotButton, 15, 0);
+            this.settingsTableLayoutPanel.Controls.Add(this.screenshotButton, 15, 0);
             this.settingsTableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.settingsTableLayoutPanel.Location = new System.Drawing.Point(0, 0);
             this.settingsTableLayoutPanel.Margin = new System.Windows.Forms.Padding(0);
@@ -314,17 +314,17 @@ namespace SpectrumSpy
             this.label3.TabIndex = 5;
             this.label3.Text = "MHz";
             // 
-            // sceenshotButton
+            // screenshotButton
             // 
-            this.sceenshotButton.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this.sceenshotButton.FlatAppearance.BorderSize = 0;
-            this.sceenshotButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.sceenshotButton.Image = global::SpectrumSpy.Properties.Resources.camera;
-            this.sceenshotButton.Location = new System.Drawing.Point(941, 3);
-            this.sceenshotButton.Name = "sceenshotButton";
-            this.sceenshotButton.Size = new System.Drawing.Size(30, 29);
-            this.sceenshotButton.TabIndex = 0;
-            this.sceenshotButton.Click += new System.EventHandler(this.sceenshotButton_Click);
+            this.screenshotButton.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.screenshotButton.FlatAppearance.BorderSize = 0;
+            this.screenshotButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.screenshotButton.Image = global::SpectrumSpy.Properties.Resources.camera;
+            this.screenshotButton.Location = new System.Drawing.Point(941, 3);
+            this.screenshotButton.Name = "screenshotButton";
+            this.screenshotButton.Size = new System.Drawing.Size(30, 29);
+            this.screenshotButton.TabIndex = 0;
+            this.screenshotButton.Click += new System.EventHandler(this.screenshotButton_Click);
             // 
             // splitContainer
             // 

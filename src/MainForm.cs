@@ -253,7 +253,7 @@ namespace SpectrumSpy
             this.spectrumAnalyzer.SpectrumStyle = AvailableStyles[this.displayStyleComboBox.SelectedIndex];
         }
 
-        private void sceenshotButton_Click(object sender, EventArgs e)
+        private void screenshotButton_Click(object sender, EventArgs e)
         {
             var dialog = new SaveFileDialog();
             dialog.Filter = "PNG files|*.png";

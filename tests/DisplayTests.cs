@@ -52,7 +52,7 @@ namespace SpectrumSpy.Tests
                 all.OfType<Button>().First(item => item.Text == "Save").PerformClick();
             });
 
-            form.Find<Button>("sceenshotButton").PerformClick();
+            form.Find<Button>("screenshotButton").PerformClick();
 
             var splitContainer = form.Find<SplitContainer>("splitContainer");
             using (var image = new Bitmap(path))
