@@ -8,7 +8,7 @@ using SDRSharp.FrontEnds;
 using SDRSharp.FrontEnds.Airspy;
 using SDRSharp.PanView;
 using SDRSharp.Radio;
-using SpectrumSpyForm = SpectrumSpy.Properties.Resources;
+using Resources = SpectrumSpy.Properties.Resources;
 
 namespace SpectrumSpy
 {
@@ -122,7 +122,7 @@ namespace SpectrumSpy
                 try
                 {
                     this.Start();
-                    this.playStopButton.Image = SpectrumSpyForm.sdr_stop;
+                    this.playStopButton.Image = Resources.sdr_stop;
                 }
                 catch (Exception ex)
                 {
@@ -133,7 +133,7 @@ namespace SpectrumSpy
             else
             {
                 this.Stop();
-                this.playStopButton.Image = SpectrumSpyForm.sdr_start;
+                this.playStopButton.Image = Resources.sdr_start;
             }
         }
 
