@@ -226,8 +226,8 @@ namespace SpectrumSpy
             this.spectrumAnalyzer.SpectrumWidth = (int) AvailableSpans[this.spanComboBox.SelectedIndex];
             this.waterfall.SpectrumWidth = this.spectrumAnalyzer.SpectrumWidth;
 
-            this.centerNumericUpDown.Minimum = (int) (MinTunerFrequency + this.spectrumAnalyzer.SpectrumWidth / 2) / OneMegaHertz;
-            this.centerNumericUpDown.Maximum = (1900000000 - this.spectrumAnalyzer.SpectrumWidth / 2) / OneMegaHertz;
+            this.centerNumericUpDown.Minimum = (MinTunerFrequency + this.spectrumAnalyzer.SpectrumWidth / 2) / OneMegaHertz;
+            this.centerNumericUpDown.Maximum = (MaxTunerFrequency - this.spectrumAnalyzer.SpectrumWidth / 2) / OneMegaHertz;
 
             this.ResetVFO();
         }
