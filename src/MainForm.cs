@@ -187,23 +187,23 @@ namespace SpectrumSpy
 
         private void OnCenterFrequencyChanged(object sender, FrequencyEventArgs e)
         {
-            var e2 = e.Frequency / OneMegaHertz;
-            if (e2 > this.centerNumericUpDown.Maximum)
+            var megaHertz = e.Frequency / OneMegaHertz;
+            if (megaHertz > this.centerNumericUpDown.Maximum)
             {
-                e2 = (uint) this.centerNumericUpDown.Maximum;
+                megaHertz = (uint) this.centerNumericUpDown.Maximum;
                 e.Cancel = true;
             }
-            else if (e2 < this.centerNumericUpDown.Minimum)
+            else if (megaHertz < this.centerNumericUpDown.Minimum)
             {
-                e2 = (uint) this.centerNumericUpDown.Minimum;
+                megaHertz = (uint) this.centerNumericUpDown.Minimum;
                 e.Cancel = true;
             }
 
-            e.Frequency = e2 * OneMegaHertz;
+            e.Frequency = megaHertz * OneMegaHertz;
 
             if (!e.Cancel)
             {
-                this.centerNumericUpDown.Value = e2;
+                this.centerNumericUpDown.Value = megaHertz;
             }
         }
 
