@@ -346,15 +346,15 @@ namespace SpectrumSpy
                 }
 
                 var finalSubSpectrumLength = (int)Math.Ceiling(usableBandwidth / this.spectrumAnalyzer.SpectrumWidth * HorizontalResolution);
-                var destination = (float*) this._power + (int)Math.Ceiling((minTuning - lowerFrequency) / this.spectrumAnalyzer.SpectrumWidth * HorizontalResolution);
+                var destination = this._power + (int)Math.Ceiling((minTuning - lowerFrequency) / this.spectrumAnalyzer.SpectrumWidth * HorizontalResolution);
 
-                if (destination < (float*)this._power)
+                if (destination < this._power)
                 {
                     var amountSkipped = (int) ((maxTuning - lowerFrequency) / usableBandwidth * subSpectrumSpan);
                     pSrc += (subSpectrumSpan - amountSkipped);
                     subSpectrumSpan = amountSkipped; 
                     finalSubSpectrumLength += (int)(destination - this._power);
-                    destination = (float*)this._power;
+                    destination = this._power;
                 }
                 else
                 {                    
