@@ -360,8 +360,8 @@ namespace SpectrumSpy
                 {                    
                     if (destination - this._power + finalSubSpectrumLength >= HorizontalResolution)
                     {
-                        var usableHeight = upperFrequency - minTuning;
-                        subSpectrumSpan = (int) (usableHeight / usableBandwidth * subSpectrumSpan);
+                        var usableWidth = upperFrequency - minTuning;
+                        subSpectrumSpan = (int) (usableWidth / usableBandwidth * subSpectrumSpan);
                         finalSubSpectrumLength = HorizontalResolution - (int)(destination - this._power);
                     }
                 }              
