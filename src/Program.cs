@@ -22,17 +22,17 @@ namespace SpectrumSpy
 
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Exception f = (Exception)(e.ExceptionObject);
-            System.Diagnostics.StackTrace ss = new System.Diagnostics.StackTrace(f);
+            Exception exception = (Exception)(e.ExceptionObject);
+            System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace(exception);
 
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-            foreach (System.Diagnostics.StackFrame s in ss.GetFrames())
+            foreach (System.Diagnostics.StackFrame frame in stackTrace.GetFrames())
             {
-                sb.AppendLine("at " + s.GetMethod().Module.Name + "." + s.GetMethod().ReflectedType.Name + "." + s.GetMethod().Name + "  (IL offset: 0x" + s.GetILOffset().ToString("x") + ")");
+                sb.AppendLine("at " + frame.GetMethod().Module.Name + "." + frame.GetMethod().ReflectedType.Name + "." + frame.GetMethod().Name + "  (IL offset: 0x" + frame.GetILOffset().ToString("x") + ")");
             }
 
-            System.IO.File.WriteAllText("crash.txt", f.Message + Environment.NewLine + sb.ToString());
+            System.IO.File.WriteAllText("crash.txt", exception.Message + Environment.NewLine + sb.ToString());
         }
     }
 }
